@@ -1,0 +1,44 @@
+// Stand-in for the Unity engine's Social API and UnityEngine.SocialPlatforms: calls go to the active
+// platform, which the Play Games plugin sets.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine {
+	public static class Social {
+		public static ISocialPlatform Active;
+
+		public static ILocalUser localUser { get { return Active.localUser; } }
+
+		public static void ReportProgress (string achievementID, double progress, Action<bool> callback) {
+			Active.ReportProgress (achievementID, progress, callback);
+		}
+
+		public static void ReportScore (long score, string board, Action<bool> callback) {
+			Active.ReportScore (score, board, callback);
+		}
+
+		public static void ShowAchievementsUI () {
+			Active.ShowAchievementsUI ();
+		}
+	}
+}
+
+namespace UnityEngine.SocialPlatforms {
+	public interface ISocialPlatform {
+		ILocalUser localUser { get; }
+		void ReportProgress (string achievementID, double progress, Action<bool> callback);
+		void ReportScore (long score, string board, Action<bool> callback);
+		void ShowAchievementsUI ();
+	}
+
+	public interface ILocalUser {
+		bool authenticated { get; }
+		void Authenticate (Action<bool> callback);
+	}
+
+	public interface IAchievement {
+	}
+
+	public interface IAchievementDescription {
+	}
+}
