@@ -395,8 +395,6 @@ public class GameManager : MonoBehaviour {
 				});
 			}
 			if (score == 0) {
-				deathsFirstMountain++;
-				PlayerPrefs.SetInt("deathsFirstMountain", deathsFirstMountain);
 				if (deathsFirstMountain >= 200) {
 					Social.ReportProgress("ACHIEVEMENT_ID_5", 100, (bool success) => {
 						Debug.Log("Achievement unlocked");
