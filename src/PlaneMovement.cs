@@ -172,7 +172,8 @@ public class PlaneMovement : MonoBehaviour {
 		}
 
 		if (GUI.Button (new Rect (5.5f*(windowRect.width/10),3.75f*(windowRect.height/8),3*(windowRect.width/10),2.5f*(windowRect.height/8)), noTexture)) {
-			Time.timeScale = 1;
+			// A game paused before the dialog stays paused; its play button resumes it.
+			Time.timeScale = gamePaused ? 0 : 1;
 			quit = false;
 		}
 	}

@@ -276,6 +276,8 @@ public class JobTests : GameTest {
 		Run ("tap 300 420", "frames 2");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (PlaneMovement.quit);
+		Run ("tap 40 740", "frames", "key escape", "frames 2", "tap 300 420", "frames 2");
+		Assert.Equal (0, Time.timeScale);
 		Run ("key escape", "frames 2", "tap 150 420", "frames");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (0, Application.loadedLevel);
