@@ -5,7 +5,7 @@ public class GameManager : MonoBehaviour {
 	public static int score = 0;
 	public static int highScore = 0;
 	public static bool newHighScore = false;
-	private static UnityEngine.Transform camTrans;
+	private static Transform camTrans;
 	public GameObject[] planes;
 	public GameObject[] grounds;
 	public GameObject[] stalacites;
@@ -104,9 +104,9 @@ public class GameManager : MonoBehaviour {
 	}
 		
 	void OnDestroy () {
-		hundreds = new decimal(0);
-		tens = new decimal(0);
-		units = new decimal(0);
+		hundreds = 0;
+		tens = 0;
+		units = 0;
 		
 		//save scores/violent deaths...
 		PlayerPrefs.SetInt("highScore", highScore);
@@ -137,10 +137,10 @@ public class GameManager : MonoBehaviour {
 			Vector2 stalacitePos = new Vector2(stalactiteInitPos.position.x + toAdd, stalactiteInitPos.position.y);
 			instantiatedStalacties[j] = Instantiate(stalacites[randomGround],stalacitePos,Quaternion.identity) as GameObject;
 		}
-		foreach (GameObject staStr in instantiatedStalacties) {
-			Vector2 initPos = staStr.transform.position;
+		foreach (GameObject stalactite in instantiatedStalacties) {
+			Vector2 initPos = stalactite.transform.position;
 			initPos.y = Random.Range(stalactiteMin,stalactiteMax);
-			staStr.transform.position = initPos;
+			stalactite.transform.position = initPos;
 		}
 	}
 	
