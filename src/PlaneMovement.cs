@@ -110,7 +110,7 @@ public class PlaneMovement : MonoBehaviour {
 			
 			
 			//FACEBOOK SHARE BUTTON
-			if (GUI.Button (new Rect (Screen.width / 2 + 2.75f * Screen.height / 30, 4.25f * Screen.height / 7, 2.77f * Screen.height/30, Screen.height / (30)), "", mySkin.GetStyle ("button_login"))){
+			if (GUI.Button (new Rect (Screen.width / 2 + 2.75f * Screen.height / 30, 4.25f * Screen.height / 7, 2.77f * Screen.height/30, Screen.height / 30), "", mySkin.GetStyle ("button_login"))){
 				// A user who is already logged in goes straight to the feed dialog. LoginCallback
 				// never reads its argument, so null is acceptable.
 				if(!FB.IsLoggedIn){
@@ -147,7 +147,7 @@ public class PlaneMovement : MonoBehaviour {
 		// the active platform, or it throws.
 		Debug.Log ("GPGUI: OnSubmitScore: " + result);
 		// show leaderboard
-		((GooglePlayGames.PlayGamesPlatform) Social.Active).ShowLeaderboardUI(SocialScript.highScoreLeaderBoardId);
+		((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(SocialScript.highScoreLeaderBoardId);
 	}
 	
 	private void OnAuthSubmitCB(bool result) {
@@ -231,7 +231,7 @@ public class PlaneMovement : MonoBehaviour {
 			    // rotation.z is a quaternion component, not degrees, and Lerp clamps it to 0..1. A
 			    // 25° tilt gives z≈0.22, so the angle is ≈12°.
 			    float smokeAngle=Mathf.Lerp(25,-35,transform.rotation.z);
-			    GameObject sml = Instantiate(smoke,smokePosition,Quaternion.Euler(0,0,smokeAngle)) as GameObject;
+			    Instantiate(smoke,smokePosition,Quaternion.Euler(0,0,smokeAngle));
 		    }
 		} 
 

@@ -107,11 +107,11 @@ public class SocialScript : MonoBehaviour {
 		if (GUI.Button (new Rect (Screen.width / 2 - Screen.width / 4, 4.4f * Screen.height / 7, Screen.width / 2, Screen.height / 12), rankingTexture)) {
 			// Signs in first if needed. The leaderboard opens only if sign-in succeeds.
 			if (Social.localUser.authenticated) {
-				((GooglePlayGames.PlayGamesPlatform) Social.Active).ShowLeaderboardUI(highScoreLeaderBoardId);
+				((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(highScoreLeaderBoardId);
 			} else {
 				Social.localUser.Authenticate ((bool success) => {
 					if (success) {	
-						((GooglePlayGames.PlayGamesPlatform) Social.Active).ShowLeaderboardUI(highScoreLeaderBoardId);
+						((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(highScoreLeaderBoardId);
 					}
 				});
 			}
